@@ -6,8 +6,10 @@ using System.Collections.Generic;
 using System.IO;
 using System.Xml.Linq;
 using Graphics.Objects;
+using Graphics.Objects.ScriptObjects;
 using Kernel.Logic;
 using Kernel.Tag;
+using PHIFunctionLibrary.Libs;
 
 namespace Kernel.Logic
 {
@@ -62,8 +64,8 @@ namespace Graphics.Logic
 
 	public interface IDocumentLogic
 	{
-		Graphics.Objects.ScriptObjects.IGDocumentWrapper Document { set; }
-		void setScreenTag(string varName, Graphics.Objects.ScriptObjects.ScriptTagWrapper tag);
+		IGDocumentWrapper Document { set; }
+		void setScreenTag(string varName, ScriptTagWrapper tag);
 		void RegisterOnScreenTagChanged(ScreenTagChangedHandler handler);
 	}
 }
@@ -136,7 +138,7 @@ namespace Graphics.Objects.ScriptObjects
 			string file = Path.Combine(AppContext.BaseDirectory, "Source", "Screens", screen + ".xml");
 			foreach (XElement e in XElement.Load(file).Elements())
 				m_objects[(string)e.Attribute("Name")] = e.Name == "TextBox" ? new GTextBox() : new GButton();
-			PHIFunctionLibrary.Libs.SVGraphics.m_oWindow = Window;
+			SVGraphics.m_oWindow = Window;
 		}
 		public IGWindow getWindow() { return Window; }
 		public object getScriptGraphicObjectByName(string name)
