@@ -87,7 +87,7 @@ public class ScrSetValueMultiTests
 	{
 		m_screen.Button8_MouseUp(Button("Button8"));
 		Assert.Equal("", TextBox1.Text);
-		Assert.Throws<FormatException>(() => m_screen.Button2_MouseUp(Button("Button2")));
+		m_screen.Button2_MouseUp(Button("Button2"));
 		Assert.Equal(12.5, m_value.Value);
 		Assert.True(m_document.Window.IsOpen);
 	}

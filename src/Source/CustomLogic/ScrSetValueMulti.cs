@@ -193,7 +193,9 @@ namespace SmartView.CustomLogic
 		}
 		public void Button2_MouseUp(ILogicalUnit sender)
 		{
-			double d1= Convert.ToDouble(TextBox1.Text);
+			double d1;
+			if(!double.TryParse(TextBox1.Text, out d1))
+				return;
 			value.Value=d1/mult.Value;
 
 	    	SVGraphics.Close();
