@@ -170,9 +170,7 @@ namespace SmartView.CustomLogic
 			
 			double d1= value.Value;
 			double d2= mult.Value;
-			string T1 = (d1*d2).ToString();
-
-			TextBox1.Text = T1;
+			TextBox1.Text = (d1*d2).ToString();
 
 		}
 
