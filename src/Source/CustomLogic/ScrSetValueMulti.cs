@@ -105,7 +105,7 @@ namespace SmartView.CustomLogic
 				string[] ss = {screenTagExpr};
 				if(screenTagExpr.Contains('.'))
 					ss = screenTagExpr.Split('.');
-				stag = getScreenTag(ss[0].Replace('#'.ToString(),""))._Name;
+				stag = getScreenTag(ss[0].Replace("#",""))._Name;
 				string[] sss = stag.Split('/');
 				stag = sss.Last();
 				if(ss.Length > 1)
