@@ -176,8 +176,7 @@ namespace SmartView.CustomLogic
 
 		public ITagProperty[] GetTagsad02fd3c_bb2f_48e8_9c89_45df662f32d9()
 		{
-			ITagProperty[] tarr = new ITagProperty[0];
-			return tarr;
+			return new ITagProperty[0];
 		}
 		public ITagProperty[] GetScreenTagsad02fd3c_bb2f_48e8_9c89_45df662f32d9()
 		{
@@ -201,8 +200,7 @@ namespace SmartView.CustomLogic
 
 		public ITagProperty[] GetTagsad20d955_ba73_49d0_b967_5397299d203c()
 		{
-			ITagProperty[] tarr = new ITagProperty[0];
-			return tarr;
+			return new ITagProperty[0];
 		}
 		public ITagProperty[] GetScreenTagsad20d955_ba73_49d0_b967_5397299d203c()
 		{
